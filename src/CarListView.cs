@@ -14,8 +14,8 @@ public class CarListView : eeGames.Widget.Widget {
 
     protected override void Awake()
     {
-        CreatCarView();
         garage = FindObjectOfType<Garage>();
+        CreatCarView();
         // Pages equal cars, so each swipe page shows one car.
         carButtonDrag.maxPage = cars.Count;
         NotificationCenter.DefaultCenter.AddObserver(this, "FreshButtonState");
@@ -32,6 +32,7 @@ public class CarListView : eeGames.Widget.Widget {
 		ButtonList = carButtonsMaker.MakeList (cars.Count);
 		for (int i = 0; i < ButtonList.Count; i++) {
             ButtonList[i].GetComponent<CarPreviewButton>().number = i;
+            ButtonList[i].GetComponent<CarPreviewButton>().garage = garage;
             ButtonList[i].GetComponent<CarPreviewButton>().LoadData(cars[i]);
 		}
 	}

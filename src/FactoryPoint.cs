@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using eeGames.Widget;
 using UnityEngine;
-using UnityEngine.Serialization;
 using Random = UnityEngine.Random;
 
 
@@ -123,10 +122,8 @@ public class FactoryPoint : MonoBehaviour
             }
         }
 
-        // cameraIniTrans is the camera's own transform, so these two lines read back the current
-        // pose rather than the saved cameraIniTransPosition and cameraIniTransRotation.
-        camera.transform.position = cameraIniTrans.position;
-        camera.transform.eulerAngles = cameraIniTrans.eulerAngles;
+        camera.transform.position = cameraIniTransPosition;
+        camera.transform.rotation = cameraIniTransRotation;
     }
     
     public void SetAllStart()
@@ -174,8 +171,8 @@ public class FactoryPoint : MonoBehaviour
             loader[i].ResetState();
         }
 
-        camera.transform.position = cameraIniTrans.position;
-        camera.transform.eulerAngles = cameraIniTrans.eulerAngles;
+        camera.transform.position = cameraIniTransPosition;
+        camera.transform.rotation = cameraIniTransRotation;
     }
     
     /// <summary>
@@ -192,8 +189,8 @@ public class FactoryPoint : MonoBehaviour
             loader[i].ResetState();
         }
 
-        camera.transform.position = cameraIniTrans.position;
-        camera.transform.eulerAngles = cameraIniTrans.eulerAngles;
+        camera.transform.position = cameraIniTransPosition;
+        camera.transform.rotation = cameraIniTransRotation;
     }
 
 

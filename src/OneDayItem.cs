@@ -1,11 +1,8 @@
 using DarkTonic.MasterAudio;
 using System;
-using BrabeRex.Ex;
-using UI;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using UtilityEx.UnityEx;
 /// <summary>
 /// Base for one day's reward entry; every virtual here is a no-op except the two reward methods,
 /// which only run the callback, so subclasses supply the real behaviour.

@@ -3,12 +3,8 @@ using DG.Tweening;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BrabeRex.Ex;
-using UI;
 using UnityEngine;
 using UnityEngine.UI;
-using UtilityEx.ObjectEx;
-using UtilityEx.UnityEx;
 public class RewardResponses : MonoBehaviour
 {
     public GameObject cashAnim;

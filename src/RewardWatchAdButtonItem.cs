@@ -1,11 +1,8 @@
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using System;
-using UI;
 using UnityEngine;
 using UnityEngine.UI;
-using UtilityEx.ObjectEx;
-using UtilityEx.UnityEx;
 
 public class RewardWatchAdButtonItem : SDKComponent
 {

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BusObjects : MonoBehaviour
+{
+	public GameObject outsideBusObject;
+	public GameObject insideBusObject;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CarMachineCtrl : MonoBehaviour
+{
+	public GameObject ControlObject;
+	public RadioUI radioui;
+}
