@@ -77,7 +77,7 @@ public static class Scenes
         Make("FWindow", canvas);
         InfoWindowsCtrl info = Ui("InfoWindows", canvas).AddComponent<InfoWindowsCtrl>();
         info.window = Panel("InfoWindow", info.transform, false);
-        info.infoText = Label("InfoText", info.window.transform);
+        info.infoText = Label("InfoWindowText", info.window.transform);
         return canvas;
     }
 

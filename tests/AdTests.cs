@@ -53,7 +53,7 @@ public class AdTests : GameTest
         Assert.False(SDKManager.Instance().isAdmobInterstitialOpen || SDKManager.Instance().isAdmobBannerOpen || SDKManager.Instance().isHouseadOpen);
         Assert.Equal(60000, User.money);
         Assert.False(Shown("RemoveAdButton") || Shown("RemoveAdDialog"));
-        Assert.Equal("Thank you for your first purchase!", TextOf("InfoText"));
+        Assert.Equal("Thank you for your first purchase!", TextOf("InfoWindowText"));
         Assert.False(Shown("RemoveAdTipPanel"));
         Run("wait 0.5");
         Assert.True(Shown("RemoveAdTipPanel"));
@@ -101,7 +101,7 @@ public class AdTests : GameTest
         Assert.Equal("unavailable", item.adStateImage.sprite.name);
         Run("call RewardWatchAdButtonItem.OnClickWatchVideo");
         Assert.Equal(1, noAd);
-        Assert.Equal("Please check your internet connection", TextOf("InfoText"));
+        Assert.Equal("Please check your internet connection", TextOf("InfoWindowText"));
         SDKManager.Instance().rewardAdReady = true;
         Run("wait 0.1");
         Assert.True(Shown("AdAvailable") && Shown("AdAnimation") && !Shown("AdNotAvailable"));
@@ -122,6 +122,6 @@ public class AdTests : GameTest
         Assert.Contains("[analytics] success watch no reward ad", log.ToString());
         Load("Garage");
         Run("call NoADAvailable.OnClick");
-        Assert.Equal("No video available now, please try again later", TextOf("InfoText"));
+        Assert.Equal("No video available now, please try again later", TextOf("InfoWindowText"));
     }
 }
