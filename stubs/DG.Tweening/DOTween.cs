@@ -22,9 +22,9 @@ namespace DG.Tweening
         internal void Tick(float scaled, float unscaled)
         {
             elapsed += ignoreTimeScale ? unscaled : scaled;
-            if (loops < 0 && duration > 0) elapsed %= duration;
             if (elapsed < duration) { Goto(elapsed); return; }
             Goto(duration);
+            if (loops < 0) { elapsed -= duration; return; }
             Engine.tweens.Remove(Tick);
             if (onComplete != null) Engine.Call(null, null, null, onComplete);
         }
