@@ -18,6 +18,13 @@ public static class Host
     /// <summary>When set, `wait` runs its frames in real time; the tests leave it off.</summary>
     public static bool realTime;
 
+    /// <summary>
+    /// Only the ad and billing SDK confirms a watched ad or a purchase: its callbacks, and what they
+    /// alone grant, are not taps.
+    /// </summary>
+    static readonly string[] sdkOnly = { "OnRewardAdCompleted", "BuySucceeded", "Cover.UnlockFreeMode", "Cover.UnlockXMode",
+        "RemoveAdPanel.GetReward", "RemoveAdPanel.CloseAd", "OilAdder.WatchADsdPlayerLife" };
+
     public static void Start()
     {
         Engine.Reset();
@@ -46,7 +53,7 @@ public static class Host
                 default: Console.WriteLine("unknown command: " + w[0]); return false;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidCastException)
         {
             Console.WriteLine("cannot run: " + line + " (" + e.Message + ")");
             return false;
@@ -82,6 +89,8 @@ public static class Host
         MethodInfo method = type.GetMethods().FirstOrDefault(m => m.Name == member[1]
             && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && args.Length <= m.GetParameters().Length);
         if (method == null) throw new ArgumentException("no method " + target + " taking " + args.Length + " arguments");
+        if (sdkOnly.Contains(method.Name) || sdkOnly.Contains(type.Name + "." + method.Name))
+            throw new ArgumentException(target + " is called by the ad and billing SDK only");
         object component = null;
         if (!method.IsStatic)
         {

@@ -10,6 +10,7 @@ public class AdTests : GameTest
     {
         Run("call Cover.OnWatchAdUnlockMode", "call Cover.OnrealMoneyBy",
             "call UnlockXModePanel.OnWatchAdUnlockMode", "call UnlockXModePanel.OnrealMoneyBy");
+        Assert.False(Host.Run("call Cover.BuySucceeded") || Host.Run("call Cover.UnlockFreeMode"));
         Assert.False(ModeInfo.GetSington().UnlockFreeMode() || ModeInfo.GetSington().UnlockXMode());
         Assert.Contains("[analytics] unlock click Free Mode ByWatch Ad", log.ToString());
         Assert.Contains("[analytics] unlock click X Mode ByDollar", log.ToString());
@@ -106,7 +107,7 @@ public class AdTests : GameTest
         Run("wait 0.1");
         Assert.True(Shown("AdAvailable") && Shown("AdAnimation") && !Shown("AdNotAvailable"));
         Assert.Equal("available", item.adStateImage.sprite.name);
-        Run("call RewardWatchAdButtonItem.OnRewardAdCompleted");
+        item.OnRewardAdCompleted();
         Assert.Equal(1, finished);
     }
 

@@ -8,18 +8,10 @@ public class FreeModeTests : GameTest
     static CarParkGameRule Rule { get { return CarParkGameRule.single; } }
     static FactoryPoint Point { get { return Get<FactoryPoint>(); } }
 
-    static void Enter(string mode)
-    {
-        PlayerPrefs.SetInt(mode + "IsUnLock", 1);
-        PlayerPrefs.SetInt("FristTime", 1);
-        Load("Cover");
-        Run(mode == "FreeMode" ? "call Cover.FreeRunSelected" : "call Cover.MissionSelected", "call Cover.PlayButtonClicked", "call Garage.OnPlay", "wait 0.2");
-    }
-
     [Fact]
     public void FreeRunCountsUpPausesForTheTipAndPaysNodes()
     {
-        Enter("FreeMode");
+        EnterMode("FreeMode");
         Assert.True(Shown("FreeMode") && Shown("Camera1"));
         Run("wait 1");
         Assert.True(Shown("FreeModeTip"));
@@ -41,7 +33,7 @@ public class FreeModeTests : GameTest
     [Fact]
     public void FreeRunTipEndsByItselfAfterThreeSeconds()
     {
-        Enter("FreeMode");
+        EnterMode("FreeMode");
         Run("wait 3.5");
         Assert.True(Shown("FreeModeTip"));
         Run("wait 0.5");
@@ -52,7 +44,7 @@ public class FreeModeTests : GameTest
     [Fact]
     public void XModeFactoryPaysTheChosenBodyAsGold()
     {
-        Enter("XMode");
+        EnterMode("XMode");
         Assert.True(Shown("XMode") && Shown("Camera3"));
         Run("wait 1");
         Assert.True(Shown("FreeModeTip2"));
@@ -82,14 +74,14 @@ public class FreeModeTests : GameTest
     public void SecondXModeLevelLoadsWhenAdded()
     {
         PlayerPrefs.SetInt("isaddxmode2", 1);
-        Enter("XMode");
+        EnterMode("XMode");
         Assert.True(Shown("XMode2") && !Shown("XMode"));
     }
 
     [Fact]
     public void TrailerEventsRunTheirWiredActions()
     {
-        Enter("XMode");
+        EnterMode("XMode");
         Run("call CarParkGameRule.CameraNextChange", "call CarParkGameRule.CameraNextChange", "call CarParkGameRule.WatchChangeVehicle");
         Assert.True(Shown("ChangeTrailer") && Shown("Inside"));
         Run("call CarParkGameRule.OnCloseChange", "wait 0.5");
@@ -105,7 +97,7 @@ public class FreeModeTests : GameTest
     [Fact]
     public void FactoryPoolRefillsOnceEveryBodyIsUsed()
     {
-        Enter("XMode");
+        EnterMode("XMode");
         FactoryPoint point = Point;
         BodyManager[] bodies = point.loader.ToArray();
         for (int i = 0; i < 3; i++)
@@ -140,7 +132,7 @@ public class FreeModeTests : GameTest
     [Fact]
     public void RandomRewardRanges()
     {
-        Enter("XMode");
+        EnterMode("XMode");
         for (int round = 0; round < 20; round++)
         {
             FactoryPoint point = Point;

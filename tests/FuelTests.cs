@@ -9,10 +9,8 @@ public class FuelTests : GameTest
 
     static void EnterFreeRun()
     {
-        PlayerPrefs.SetInt("FreeModeIsUnLock", 1);
-        PlayerPrefs.SetInt("FristTime", 1);
-        Load("Cover");
-        Run("call Cover.FreeRunSelected", "call Cover.PlayButtonClicked", "call Garage.OnPlay", "wait 1.1", "call CarParkUICtrl.OnFreeTip");
+        EnterMode("FreeMode");
+        Run("wait 0.9", "call CarParkUICtrl.OnFreeTip");
     }
 
     [Fact]

@@ -34,6 +34,15 @@ public abstract class GameTest
         Host.Frames(0.1f);
     }
 
+    /// <summary>Unlocks Free Run ("FreeMode") or X Mode ("XMode") and drives into it from the title screen.</summary>
+    protected static void EnterMode(string mode)
+    {
+        PlayerPrefs.SetInt(mode + "IsUnLock", 1);
+        PlayerPrefs.SetInt("FristTime", 1);
+        Load("Cover");
+        Run(mode == "FreeMode" ? "call Cover.FreeRunSelected" : "call Cover.MissionSelected", "call Cover.PlayButtonClicked", "call Garage.OnPlay", "wait 0.2");
+    }
+
     protected static GameObject Obj(string name)
     {
         return Resources.FindObjectsOfTypeAll<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
