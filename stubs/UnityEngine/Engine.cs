@@ -23,7 +23,7 @@ namespace UnityEngine
         static string pendingScene;
         static float unscaledTime;
 
-        public static string sceneName = "";
+        internal static string sceneName = "";
 
         public static void AddScene(string name, Action builder) { scenes[name] = builder; }
         public static GameObject Prefab(Func<GameObject> builder) { return new GameObject(builder); }
