@@ -89,7 +89,7 @@ namespace UnityEngine
             foreach (Timer t in timers.Where(t => t.at <= (t.unscaled ? unscaledTime : Time.time)).OrderBy(t => t.at).ToList())
             {
                 timers.Remove(t);
-                if ((object)t.owner == null || !t.owner.destroyed) Call(null, t.action.Method, null, t.action);
+                if ((object)t.owner == null || !t.owner.destroyed) Call(null, null, null, t.action);
             }
             foreach (Coroutine c in coroutines.ToList())
             {
