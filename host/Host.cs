@@ -79,7 +79,7 @@ public static class Host
         return go;
     }
 
-    /// <summary>A tap: calls [object/]Type.Method with the arguments parsed to its parameter types.</summary>
+    /// <summary>A tap: calls [object/]Type.Method of an active component with the arguments parsed to its parameter types.</summary>
     static void Call(string target, string[] args)
     {
         string objectName = target.Contains('/') ? target.Substring(0, target.LastIndexOf('/')) : null;
@@ -91,12 +91,9 @@ public static class Host
         if (method == null) throw new ArgumentException("no method " + target + " taking " + args.Length + " arguments");
         if (sdkOnly.Contains(method.Name) || sdkOnly.Contains(type.Name + "." + method.Name))
             throw new ArgumentException(target + " is called by the ad and billing SDK only");
-        object component = null;
-        if (!method.IsStatic)
-        {
-            component = UnityEngine.Object.FindObjectsOfType<Component>().FirstOrDefault(c => type.IsInstanceOfType(c) && (objectName == null || c.name == objectName));
-            if (component == null) throw new ArgumentException("no active " + target);
-        }
+        if (method.IsStatic) throw new ArgumentException(target + " is static: a tap reaches a component's own methods only");
+        Component component = UnityEngine.Object.FindObjectsOfType<Component>().FirstOrDefault(c => type.IsInstanceOfType(c) && (objectName == null || c.name == objectName));
+        if (component == null) throw new ArgumentException("no active " + target);
         object[] values = method.GetParameters().Select((p, i) => i < args.Length
             ? Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
         object result = Engine.Call(component, method, values);

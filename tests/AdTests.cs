@@ -10,7 +10,8 @@ public class AdTests : GameTest
     {
         Run("call Cover.OnWatchAdUnlockMode", "call Cover.OnrealMoneyBy",
             "call UnlockXModePanel.OnWatchAdUnlockMode", "call UnlockXModePanel.OnrealMoneyBy");
-        Assert.False(Host.Run("call Cover.BuySucceeded") || Host.Run("call Cover.UnlockFreeMode"));
+        Assert.False(Host.Run("call Cover.BuySucceeded") || Host.Run("call Cover.UnlockFreeMode")
+            || Host.Run("call PlayerPrefs.SetInt FreeModeIsUnLock 1"));
         Assert.False(ModeInfo.GetSington().UnlockFreeMode() || ModeInfo.GetSington().UnlockXMode());
         Assert.Contains("[analytics] unlock click Free Mode ByWatch Ad", log.ToString());
         Assert.Contains("[analytics] unlock click X Mode ByDollar", log.ToString());
