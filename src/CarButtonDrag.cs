@@ -57,10 +57,10 @@ public class CarButtonDrag : PageSelect,IPointerUpHandler,IPointerDownHandler,ID
     /// </summary>
     public void OnEndDrag(PointerEventData eventData)
     {
-        SendDragEnd();
         draging = false;
         if (nowPage != oldPage)
         {
+            SendDragEnd();
             return;
         }
 
@@ -95,6 +95,7 @@ public class CarButtonDrag : PageSelect,IPointerUpHandler,IPointerDownHandler,ID
         {
             nowPage = maxPage - 1;
         }
+        SendDragEnd();
     }
     public Vector2 _movePosition;
     public void OnDrag(PointerEventData eventData)

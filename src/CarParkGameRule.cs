@@ -547,6 +547,7 @@ public class CarParkGameRule : MonoBehaviour
 
 	public void OnNextLevel ()
 	{
+		TimeManager.scale = 1;
 		Main.Sington ().GetUserData ().nowlevel++;
 		Loading.LoadScene ("Garage");
 	}

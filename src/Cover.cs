@@ -124,6 +124,7 @@ public class Cover : SDKComponent
 
     public void OnCloseSetting()
     {
+        this.isSettingOpen = false;
         UITween.HideTween("Setting");
 
     }

@@ -77,6 +77,8 @@ public class CoverTests : GameTest
     {
         Run("call Cover.OnSetting");
         Assert.True(Shown("Setting"));
+        Run("call Cover.OnCloseSetting", "wait 0.5", "call Cover.OnSetting", "wait 0.5");
+        Assert.True(Shown("Setting"));
         Run("call Cover.OnSetting", "wait 0.5");
         Assert.False(Shown("Setting"));
         Run("call Cover.ToggleSocial", "wait 0.5");

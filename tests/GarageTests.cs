@@ -46,12 +46,15 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void DraggingPastHalfAPageChoosesTheNextCar()
+    public void DraggingOrFlickingChoosesTheCarThatPlays()
     {
         Run("drag Content -400");
         Assert.Equal(1, List.nowPage);
         Assert.Equal(1, Garage.nowCar);
         Assert.Equal("shake", Shake);
+        Run("wait 2", "drag Content 200", "call Garage.OnPlay");
+        Assert.Equal("ingame", Application.loadedLevelName);
+        Assert.Equal("car1", User.nowcar);
     }
 
     [Fact]

@@ -78,6 +78,12 @@ public class LevelTests : GameTest
         Assert.Equal(3, Main.Sington().GetNowLevelData(1).nowStars);
         Run("wait 2.5");
         Assert.True(Shown("winOver") && Shown("RateOver"));
+        Run("call CarParkGameRule.OnNextLevel", "wait 2");
+        Assert.Equal("Garage", Application.loadedLevelName);
+        Assert.Equal("" + User.money, TextOf("Coins"));
+        Run("call Garage.OnPlay", "wait 2");
+        Assert.True(Shown("Level2"));
+        Assert.InRange(Rule.time, 147, 148);
     }
 
     [Fact]
@@ -151,10 +157,7 @@ public class LevelTests : GameTest
         Assert.False(Shown("Pause"));
         Run("call CarParkGameRule.OnReset");
         Assert.Equal("ingame", Application.loadedLevelName);
-        Run("call CarParkGameRule.OnNextLevel");
-        Assert.Equal("Garage", Application.loadedLevelName);
-        Assert.Equal(2, User.nowlevel);
-        Run("call Garage.OnPlay", "call CarParkGameRule.OnMenu");
+        Run("call CarParkGameRule.OnMenu");
         Assert.Equal("Cover", Application.loadedLevelName);
     }
 
