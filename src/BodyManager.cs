@@ -16,6 +16,7 @@ public class BodyManager : MonoBehaviour
 	public void ResetState ()
 	{
 		gameObject.SetActive (true);
+		trailer.gameObject.SetActive (true);
 		trailer.SetBodyStartPosition ();
 	}
 

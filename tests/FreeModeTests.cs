@@ -7,6 +7,7 @@ public class FreeModeTests : GameTest
 {
     static CarParkGameRule Rule { get { return CarParkGameRule.single; } }
     static FactoryPoint Point { get { return Get<FactoryPoint>(); } }
+    static readonly string[] enter = { "trigger ExitTrigger ParkCube", "trigger EnterTrigger ParkCube", "untrigger ExitTrigger ParkCube", "untrigger EnterTrigger ParkCube" };
 
     [Fact]
     public void FreeRunCountsUpPausesForTheTipAndPaysNodes()
@@ -46,10 +47,19 @@ public class FreeModeTests : GameTest
     {
         EnterMode("XMode");
         Assert.True(Shown("XMode") && Shown("Camera3"));
-        Run("wait 1");
+        Run("call CarParkGameRule.RestarButtonClicked", "wait 1");
         Assert.True(Shown("FreeModeTip2"));
-        Run("trigger ExitTrigger ParkCube", "trigger EnterTrigger ParkCube", "untrigger ExitTrigger ParkCube", "untrigger EnterTrigger ParkCube");
-        Assert.True(Point.MiniPoint.enabled);
+        Run(enter);
+        Assert.True(Point.MiniPoint.enabled && Shown("FactoryCamera"));
+        Run("trigger Body1 ParkCube", "wait 0.6");
+        Rule.userCar.transform.position = new Vector3(50, 0, 50);
+        Rule.userCar.GetComponent<Rigidbody>().velocity = new Vector3(1, 0, 1);
+        Run("call CarParkGameRule.RestarButtonClicked");
+        Assert.Equal(new Vector3(0, 0, 30), Rule.userCar.transform.position);
+        Assert.Equal(Vector3.zero, Rule.userCar.GetComponent<Rigidbody>().velocity);
+        Run(enter);
+        Assert.Equal(3, Point.loader.Count);
+        Assert.True(Shown("Sprite1") && !Shown("Reward1"));
         Run("trigger Body2 ParkCube", "wait 0.5");
         Assert.Equal("Body2", Point.chooseBody.name);
         Assert.True(Shown("RewardImage") && Shown("Reward2"));
@@ -57,17 +67,13 @@ public class FreeModeTests : GameTest
         Assert.Equal(reward.ToString(), TextOf("Reward2"));
         Point.camera.transform.position = new Vector3(9, 9, 9);
         Run("trigger EnterTrigger ParkCube", "trigger ExitTrigger ParkCube", "wait 1");
+        Assert.False(Shown("FactoryCamera"));
         Assert.Equal(reward, User.gold);
         Assert.Equal(1, Rule.trailerNum);
         Assert.Equal(reward, Rule.trailerTotal);
         Assert.Null(Point.chooseBody);
         Assert.False(Shown("Body2"));
         Assert.Equal(new Vector3(0, 15, 40), Point.camera.transform.position);
-        Rule.userCar.transform.position = new Vector3(50, 0, 50);
-        Rule.userCar.GetComponent<Rigidbody>().velocity = new Vector3(1, 0, 1);
-        Run("call CarParkGameRule.RestarButtonClicked");
-        Assert.Equal(new Vector3(0, 0, 30), Rule.userCar.transform.position);
-        Assert.Equal(Vector3.zero, Rule.userCar.GetComponent<Rigidbody>().velocity);
     }
 
     [Fact]
@@ -100,23 +106,19 @@ public class FreeModeTests : GameTest
         EnterMode("XMode");
         FactoryPoint point = Point;
         BodyManager[] bodies = point.loader.ToArray();
-        for (int i = 0; i < 3; i++)
-        {
-            point.chooseBody = point.loader[0];
-            point.loader.Remove(point.chooseBody);
-            point.SetStart(true, true, true);
-            Assert.Equal(i < 2 ? i + 1 : 0, point.hasUseLoader.Count);
-        }
-        Assert.Equal(3, point.loader.Count);
-        Assert.All(bodies, b => Assert.True(b.gameObject.activeSelf));
         point.chooseBody = bodies[0];
         point.SetAllStart();
         Assert.DoesNotContain(bodies[0], point.loader);
         Assert.False(bodies[0].gameObject.activeSelf || bodies[0].trailer.gameObject.activeSelf);
-        point.chooseBody = bodies[1];
-        point.SetReChooseState();
-        Assert.Null(point.chooseBody);
-        Assert.Equal(3, point.loader.Count(b => b == bodies[1] || b == bodies[2]));
+        for (int i = 0; i < 2; i++)
+        {
+            point.chooseBody = point.loader[0];
+            point.loader.Remove(point.chooseBody);
+            point.SetStart(true, true, true);
+            Assert.Equal(i < 1 ? 2 : 0, point.hasUseLoader.Count);
+        }
+        Assert.Equal(3, point.loader.Count);
+        Assert.All(bodies, b => Assert.True(b.gameObject.activeSelf && b.trailer.gameObject.activeSelf));
         bodies[1].text.gameObject.SetActive(true);
         bodies[1].reward = 5;
         point.SetClearReward();
