@@ -338,7 +338,7 @@ public static class Scenes
             body.trailer.transform.position = body.transform.position;
             body.spriteRender = Make("Sprite" + i, body.transform, typeof(SpriteRenderer));
             body.text = Make("Reward" + i, body.transform, typeof(Text)).GetComponent<Text>();
-            body.text.gameObject.AddComponent<TextFaceCamera>().pointCamera = point.camera;
+            body.text.gameObject.AddComponent<TextFaceCamera>();
             point.loader.Add(body);
         }
         TriggerCouple enter = Make("EnterTrigger", point.transform, typeof(Collider)).AddComponent<TriggerCouple>();

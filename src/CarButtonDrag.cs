@@ -111,8 +111,7 @@ public class CarButtonDrag : PageSelect,IPointerUpHandler,IPointerDownHandler,ID
 
         if (moveY)
         {
-            // The half-page offset shifts the vertical rounding boundary.
-            nowPage = -Mathf.RoundToInt((movePosition.y + pageDistance * 0.5f) / pageDistance);
+            nowPage = -Mathf.RoundToInt(movePosition.y / pageDistance);
         }
 
         if (nowPage < 0)
@@ -191,9 +190,8 @@ public class CarButtonDrag : PageSelect,IPointerUpHandler,IPointerDownHandler,ID
             }
             if (moveY)
             {
-                // Vertical targets ignore oldAnchoredPosition.y, unlike the horizontal branch.
                 rectTransfrom.anchoredPosition = Vector2.Lerp(rectTransfrom.anchoredPosition
-                    , new Vector2(oldAnchoredPosition.x, -nowPage * pageDistance)
+                    , new Vector2(oldAnchoredPosition.x, -nowPage * pageDistance + oldAnchoredPosition.y)
                     , moveSpeed * Time.deltaTime);
             }
         }

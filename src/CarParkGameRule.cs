@@ -238,8 +238,8 @@ public class CarParkGameRule : MonoBehaviour
 		{
 			time += Time.deltaTime;
 		}
-		// isFail makes the timeout fire only once, and it also stops a timeout after a crash or
-		// after losing the goods.
+		// isFail makes the timeout fire only once, and it also stops a timeout after a crash,
+		// after losing the goods or after the mission is complete.
 		if (time <= 0 && !isFail)
 		{
 			isFail = true;
@@ -293,7 +293,7 @@ public class CarParkGameRule : MonoBehaviour
 
 	void ShowGoodLoseOver ()
 	{
-		if (nowGoods == 0)
+		if (nowGoods == 0 && !isFail)
 		{
 			isFail = true;
 			uiCtrl.ShowInfo ("All the goods lost!");
@@ -330,6 +330,7 @@ public class CarParkGameRule : MonoBehaviour
 
 	void MissionComplete (NotificationCenter.Notification note)
 	{
+		isFail = true;
 		TimeManager.scale = 0.5f;
 		this.userCar.gameObject.transform.FindChild ("All Audio Sources").gameObject.SetActive (false);
 		MasterAudio.StopAllPlaylists ();

@@ -63,18 +63,20 @@ public class OilAdder : SDKComponent {
         if(CanUpdateOil()){
             // Positive means the next unit is still pending, and negative means overdue.
             float LifeCountdown = (float)(lastLifeTime - (DateTime.Now.DayOfYear*86400 + DateTime.Now.TimeOfDay.TotalSeconds));
-            // A countdown far above one interval means the year rolled over, so subtract 364 days.
+            // A countdown far above one interval means the year rolled over, so subtract the days
+            // of last year.
             if (LifeCountdown > oneLifeWaitTime + 10)   //时间异常，修正过跨年的加一年
             {
-                LifeCountdown = (float)(lastLifeTime - ((DateTime.Now.DayOfYear  * 86400) + DateTime.Now.TimeOfDay.TotalSeconds) - 364 * 86400);
+                LifeCountdown = (float)(lastLifeTime - ((DateTime.Now.DayOfYear  * 86400) + DateTime.Now.TimeOfDay.TotalSeconds) - (DateTime.IsLeapYear(DateTime.Now.Year - 1) ? 366 : 365) * 86400);
             } 
             // More than one interval overdue, for example after the app was closed: grant all
-            // missed units at once, then restart the countdown from now.
+            // missed units at once, the one due at zero included, and keep the time already waited
+            // towards the next.
             if (LifeCountdown < -oneLifeWaitTime)
             {
-                int count =(int) Mathf.Abs(LifeCountdown / oneLifeWaitTime);
+                int count =(int) Mathf.Abs(LifeCountdown / oneLifeWaitTime) + 1;
                 AddPlayerLife(count);
-                PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + (double)oneLifeWaitTime).ToString());
+                PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + LifeCountdown + count * (double)oneLifeWaitTime).ToString());
                 lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
             }else
             {

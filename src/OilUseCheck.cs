@@ -70,11 +70,11 @@ public class OilUseCheck : MonoBehaviour {
 
             if (userCarRigidbody != null)
             {
-                // Only horizontal speed is damped, and y is restored so that gravity still acts. A
-                // Lerp t of 1 or more stops the car at once.
+                // Only horizontal speed is damped over oilEmptyFreezeLerpTime, and y is restored so
+                // that gravity still acts.
                 Vector3 newVelocity = userCarRigidbody.velocity;
                 newVelocity.y = 0;
-                newVelocity = Vector3.Lerp(newVelocity, Vector3.zero, newVelocity.magnitude / oilEmptyFreezeLerpTime);
+                newVelocity = Vector3.Lerp(newVelocity, Vector3.zero, Time.deltaTime / oilEmptyFreezeLerpTime);
                 newVelocity.y = userCarRigidbody.velocity.y;
                 userCarRigidbody.velocity = newVelocity;
             }

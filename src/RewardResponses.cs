@@ -86,7 +86,8 @@ public class RewardResponses : MonoBehaviour
         {
             Main.Sington().GetUserData().gold += 700;
             cashAnimText.text = "+700";
-            cashAnim.GetComponent<Image>().sprite = goldSprite;
+            if (cashAnim != null)
+                cashAnim.GetComponent<Image>().sprite = goldSprite;
         }
             
 
@@ -176,8 +177,8 @@ public class RewardResponses : MonoBehaviour
                         MasterAudio.PlaySound("GetReward");
                         StartCoroutine(DoAnim(TargetText, number, number + count, 2f, () =>
                         {
-                            // Both count-ups hide the WatchAdGetReward object, so whichever ends
-                            // last has no further effect.
+                            // Hiding the WatchAdGetReward object stops this object's count-ups, so
+                            // the shorter total count-up leaves it to this one.
                             GetComponent<WatchAdGetReward>().gameObject.SetActive(false);
                         }));
                     }
@@ -187,7 +188,8 @@ public class RewardResponses : MonoBehaviour
                        var totalNumber = int.Parse(TargetTotalText.text.ToString());
                         StartCoroutine(DoAnim(TargetTotalText, totalNumber, totalNumber + count, 1f, () =>
                         {
-                            GetComponent<WatchAdGetReward>().gameObject.SetActive(false);
+                            if (TargetText == null)
+                                GetComponent<WatchAdGetReward>().gameObject.SetActive(false);
                         }));
                     }
 

@@ -15,10 +15,10 @@ public class TextFaceCamera : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Looks for a Camera among the children of the grandparent, so this object must sit two
-        // levels below the point.
+        // Looks for a Camera, switched on or not, among the children of the grandparent, so this
+        // object must sit two levels below the point.
         if(pointCamera==null && !isFactToMainCamera)
-        pointCamera = transform.parent.parent.transform.GetComponentInChildren<Camera>().gameObject;
+        pointCamera = transform.parent.parent.transform.GetComponentInChildren<Camera>(true).gameObject;
     }
 
     // Update is called once per frame
@@ -27,7 +27,7 @@ public class TextFaceCamera : MonoBehaviour
         if (!isFactToMainCamera)
         {
             if(pointCamera==null)
-                pointCamera = gameObject.transform.parent.parent.GetComponentInChildren<Camera>().gameObject;
+                pointCamera = gameObject.transform.parent.parent.GetComponentInChildren<Camera>(true).gameObject;
             
             
           if( pointCamera.activeSelf)
@@ -44,7 +44,7 @@ public class TextFaceCamera : MonoBehaviour
             if( Camera.main.gameObject.activeSelf)
             {
                 Vector3 playerToCamera = Camera.main.transform.position-gameObject.transform.position;
-                Vector3 forward = new Vector3(playerToCamera.x, playerToCamera.y * offsetY, playerToCamera.z).normalized;
+                Vector3 forward = new Vector3(playerToCamera.x, playerToCamera.y * offsetY, playerToCamera.z).normalized * -1;
                 gameObject.transform.forward = forward;
             }
         }

@@ -47,7 +47,10 @@ public class FuelTests : GameTest
         Run("axis Vertical 1", "wait 1");
         Assert.Equal(0, Oil);
         Assert.Equal(1, watcher.posts);
-        Assert.Equal(new Vector3(0, -2, 0), bus.velocity);
+        Assert.Equal(-2, bus.velocity.y);
+        Assert.InRange(new Vector3(bus.velocity.x, 0, bus.velocity.z).magnitude, 0.3f, 2);
+        Run("wait 2");
+        Assert.InRange(new Vector3(bus.velocity.x, 0, bus.velocity.z).magnitude, 0, 0.05f);
     }
 
     [Fact]
@@ -69,8 +72,8 @@ public class FuelTests : GameTest
         User.gameOil = 90;
         OilAdder adder = OilAdder.GetSington();
         Run("wait 0.1");
-        Assert.Equal(95, Oil);
-        Assert.InRange(adder.remainAddoilTime, 5 * 6, 5 * 6 + 6);
+        Assert.Equal(96, Oil);
+        Assert.InRange(adder.remainAddoilTime, 4 * 6 + 4, 4 * 6 + 5);
         PlayerPrefs.SetString("lastRemainTime_Oil", (Now - 61).ToString());
         User.gameOil = 98;
         new GameObject().AddComponent<OilAdder>();
@@ -81,6 +84,11 @@ public class FuelTests : GameTest
         new GameObject().AddComponent<OilAdder>();
         Run("wait 0.1");
         Assert.Equal(51, Oil);
+        // Stamps count from New Year, so a unit due a second ago last year reads a year ahead.
+        PlayerPrefs.SetString("lastRemainTime_Oil", (Now + (DateTime.IsLeapYear(DateTime.Now.Year - 1) ? 366 : 365) * 86400 - 1).ToString());
+        new GameObject().AddComponent<OilAdder>();
+        Run("wait 0.1");
+        Assert.Equal(52, Oil);
     }
 
     [Fact]

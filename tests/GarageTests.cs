@@ -118,5 +118,10 @@ public class GarageTests : GameTest
         List.rectTransfrom.anchoredPosition = new Vector2(500, 0);
         Drag(60);
         Assert.Equal(0, List.nowPage);
+        List.moveX = false;
+        List.moveY = true;
+        List.rectTransfrom.anchoredPosition = new Vector2(0, -1280);
+        Drag(0);
+        Assert.Equal(1, List.nowPage);
     }
 }

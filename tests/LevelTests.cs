@@ -47,6 +47,14 @@ public class LevelTests : GameTest
         Assert.Equal("Time Out!", TextOf("GameOverText"));
         Assert.Equal(0, TimeManager.scale);
         Assert.Equal(1, Count("[audio] play TimeOut"));
+        Run("call CarParkGameRule.OnReset", "wait 0.2");
+        Rule.finalPoint.SetActive(true);
+        Run("trigger FinalPoint car1");
+        Rule.time = 0.5f;
+        Run("wait 4");
+        Assert.True(Shown("win"));
+        Assert.False(Shown("Fail"));
+        Assert.Equal(1, Count("[audio] play TimeOut"));
     }
 
     [Fact]

@@ -50,15 +50,22 @@ public class RewardTests : GameTest
         Assert.Equal("gold", reward.cashAnim.GetComponent<Image>().sprite.name);
         Run("wait 3.1");
         Assert.Equal("200", TextOf("TotalBonus"));
+        reward.cashAnim = null;
+        Run("call RewardResponses.CoinRewardCoinWithAnim 500");
+        Assert.Equal(1400, User.gold);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]
     public void GoldAndShownAmountRewardsCountUp()
     {
+        Text total = reward.TargetTotalText = new GameObject("Total").AddComponent<Text>();
+        total.text = "10";
         Run("call RewardResponses.GoldRewardCoinWithAnim 50");
         Assert.Equal(50, User.gold);
         Assert.Equal("+100", reward.cashAnimText.text);
         Run("wait 3.1");
+        Assert.Equal("60", total.text);
         Assert.Equal("150", TextOf("TotalBonus"));
         Assert.False(Shown("DoubleReward"));
         reward.gameObject.SetActive(true);
@@ -102,14 +109,16 @@ public class RewardTests : GameTest
     public void TextsFaceThePointCameraOrTheMainCamera()
     {
         FactoryPoint point = (Object.Instantiate(Resources.Load("Level/XMode")) as GameObject).GetComponentInChildren<FactoryPoint>();
-        point.camera.SetActive(true);
         Transform text = point.loader[0].text.transform;
         text.gameObject.SetActive(true);
         Transform sign = point.transform.FindChild("FactorySign");
         Host.Frames(0.1f);
+        Assert.DoesNotContain("Exception", log.ToString());
+        point.camera.SetActive(true);
+        Host.Frames(0.1f);
         Vector3 away = text.position - point.camera.transform.position;
         Assert.Equal(new Vector3(away.x, away.y * 0.5f, away.z).normalized, text.forward);
-        Vector3 toward = Camera.main.transform.position - sign.position;
-        Assert.Equal(new Vector3(toward.x, toward.y * 0.5f, toward.z).normalized, sign.forward);
+        away = sign.position - Camera.main.transform.position;
+        Assert.Equal(new Vector3(away.x, away.y * 0.5f, away.z).normalized, sign.forward);
     }
 }

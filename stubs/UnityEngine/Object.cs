@@ -242,11 +242,13 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return children.FirstOrDefault(c => c.name == name); }
 
-        public new T GetComponentInChildren<T>()
+        public new T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
         {
-            if (!gameObject.activeInHierarchy) return default(T);
+            if (!includeInactive && !gameObject.activeInHierarchy) return default(T);
             T own = gameObject.components.OfType<T>().FirstOrDefault();
-            return own != null ? own : children.Select(c => c.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
+            return own != null ? own : children.Select(c => c.GetComponentInChildren<T>(includeInactive)).FirstOrDefault(c => c != null);
         }
 
         public void GetComponentsInChildren<T>(List<T> result)
