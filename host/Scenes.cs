@@ -302,7 +302,7 @@ public static class Scenes
         RoadSides(level);
         GoodTriger cargo = Make("Cargo", level, typeof(Collider)).AddComponent<GoodTriger>();
         cargo.goods = new[] { Make("Good1", cargo.transform, typeof(Collider)), Make("Good2", cargo.transform, typeof(Collider)) };
-        Make("SignTrigger", level, typeof(Collider), typeof(triggrttrrtrt));
+        Make("SignTrigger", level, typeof(Collider), typeof(TriggerLog));
         return level.gameObject;
     }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class triggrttrrtrt : MonoBehaviour
+public class TriggerLog : MonoBehaviour
 {
     /// <summary>
     /// Logs every trigger entry regardless of what entered.
