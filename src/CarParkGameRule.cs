@@ -32,7 +32,7 @@ public class CarParkGameRule : MonoBehaviour
 	float s2Time;
 	float s3Time;
 
-	public BusObjects overrideLanvozaCamera;
+	public BusObjects busObjects;
 	/// <summary>
 	/// Set in Awake. Other scripts reach the running rule through this, so only one instance should
 	/// exist per scene.
@@ -149,7 +149,7 @@ public class CarParkGameRule : MonoBehaviour
 		}
 		GameObject go2 = Instantiate (Resources.Load ("Bus/" + Main.Sington ().GetUserData ().nowcar)) as GameObject;
 		userCar = go2.GetComponent<RCCCarControllerV2> ();
-		overrideLanvozaCamera = go2.GetComponent<BusObjects> ();
+		busObjects = go2.GetComponent<BusObjects> ();
 		followCamera.target = go2.transform;
 		// Mission points are counted only after the level prefab is instantiated. Counting earlier
 		// would give a count that excludes that level's points.
@@ -422,8 +422,8 @@ public class CarParkGameRule : MonoBehaviour
 	{
 		if (userCar.gameObject.GetComponent<BusObjects> ().outsideBusObject != null)
 		{
-			overrideLanvozaCamera.outsideBusObject.SetActive (true);
-			overrideLanvozaCamera.insideBusObject.SetActive (false);
+			busObjects.outsideBusObject.SetActive (true);
+			busObjects.insideBusObject.SetActive (false);
 			UITween.ShowTween ("BusInfoShow");
 		}
 	}
@@ -446,8 +446,8 @@ public class CarParkGameRule : MonoBehaviour
 			Debug.Log ("FristCamera");
 			if (userCar.gameObject.GetComponent<BusObjects> ().outsideBusObject != null)
 			{
-				overrideLanvozaCamera.outsideBusObject.SetActive (false);
-				overrideLanvozaCamera.insideBusObject.SetActive (true);
+				busObjects.outsideBusObject.SetActive (false);
+				busObjects.insideBusObject.SetActive (true);
 				UITween.HideTween ("BusInfoShow");
 			}
 		} else
@@ -455,8 +455,8 @@ public class CarParkGameRule : MonoBehaviour
 
 			if (userCar.gameObject.GetComponent<BusObjects> ().outsideBusObject != null)
 			{
-				overrideLanvozaCamera.outsideBusObject.SetActive (true);
-				overrideLanvozaCamera.insideBusObject.SetActive (false);
+				busObjects.outsideBusObject.SetActive (true);
+				busObjects.insideBusObject.SetActive (false);
 				UITween.ShowTween ("BusInfoShow");
 			}
 		}
