@@ -120,7 +120,7 @@ public class CarParkGameRule : MonoBehaviour
 			leveldate = Main.Sington ().GetNowLevelData (level);
 			// The prefab name comes from the level number, for example level 3 loads
 			// "Level/Level3".
-			GameObject go = Instantiate (Resources.Load ("Level/Level" + Main.Sington ().GetUserData ().nowlevel)) as GameObject;
+			Instantiate (Resources.Load ("Level/Level" + Main.Sington ().GetUserData ().nowlevel));
 
 			time = leveldate.Time;
 

@@ -53,9 +53,9 @@ public class DancePeople : MonoBehaviour {
 			// walker upright.
 			Quaternion old = transform.rotation;
 			transform.forward = walkPoints [nowPoint].position - transform.position;
-			Vector3 vector3 = new Vector3 (0.0f, this.transform.eulerAngles.y, 0.0f);
+			Vector3 heading = new Vector3 (0.0f, this.transform.eulerAngles.y, 0.0f);
 			transform.rotation = old;
-			transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.Euler (vector3), 300.0f * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.Euler (heading), 300.0f * Time.deltaTime);
 
 			transform.Translate (0.0f, 0.0f, 1.0f * Time.deltaTime);
 

@@ -47,8 +47,8 @@ public class OilAdder : SDKComponent {
             PlayerPrefs.SetInt("fristStart_Oil", 1);
             // Timestamps are day-of-year*86400 plus seconds of day, so they reset at New Year;
             // Update corrects for that.
-            PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + (double)oneLifeWaitTime).ToString());
-            PlayerPrefs.SetString(futureTime_24Hour_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + (double)WaitTime_24Hour).ToString());
+            PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString());
+            PlayerPrefs.SetString(futureTime_24Hour_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + WaitTime_24Hour).ToString());
             PlayerPrefs.SetInt(realMoneyBuy_Oil, 0);
         }
         lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
@@ -83,7 +83,7 @@ public class OilAdder : SDKComponent {
                 if (LifeCountdown <= 0)
                 {
                     AddPlayerLife(1);
-                    PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + (double)oneLifeWaitTime).ToString());
+                    PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString());
                     lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
                 }
                 // Time until full is the units missing times the interval plus what is left of the
@@ -95,7 +95,7 @@ public class OilAdder : SDKComponent {
             float LifeCountdown = (float)(lastLifeTime - (DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds));
             if (LifeCountdown <= 0)
             {
-                PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + (double)oneLifeWaitTime).ToString());
+                PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString());
                 
                 lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
             }

@@ -74,7 +74,7 @@ public class RewardResponses : MonoBehaviour
     public void CoinRewardCoinWithAnim(int count)
     {
         // TargetText must hold a plain integer, or int.Parse throws before anything is granted.
-        int number = int.Parse(TargetText.text.ToString());
+        int number = int.Parse(TargetText.text);
         // Money or gold is added here, before the animation, so the player keeps it even if the
         // object is disabled before the delayed call fires.
         if (!ModeInfo.GetSington().IsInXMode())
@@ -121,7 +121,7 @@ public class RewardResponses : MonoBehaviour
 
                     if (TargetTotalText != null)
                     {
-                        var totalNumber = int.Parse(TargetTotalText.text.ToString());
+                        var totalNumber = int.Parse(TargetTotalText.text);
                         if (!ModeInfo.GetSington().IsInXMode())
                         {
                             StartCoroutine(DoAnim(TargetTotalText, totalNumber, totalNumber + count, 1f, () =>
@@ -154,7 +154,7 @@ public class RewardResponses : MonoBehaviour
     /// </summary>
     public void GoldRewardCoinWithAnim(int count)
     {
-        int number = int.Parse(TargetText.text.ToString());
+        int number = int.Parse(TargetText.text);
 
         Main.Sington().GetUserData().gold += count;
         if(cashAnimText!=null)
@@ -185,7 +185,7 @@ public class RewardResponses : MonoBehaviour
 
                     if (TargetTotalText != null)
                     {
-                       var totalNumber = int.Parse(TargetTotalText.text.ToString());
+                       var totalNumber = int.Parse(TargetTotalText.text);
                         StartCoroutine(DoAnim(TargetTotalText, totalNumber, totalNumber + count, 1f, () =>
                         {
                             if (TargetText == null)
@@ -210,7 +210,7 @@ public class RewardResponses : MonoBehaviour
     /// </summary>
     public void CoinRewardWithAnim(float pesent=1)
     {
-        int number = int.Parse(TargetText.text.ToString());
+        int number = int.Parse(TargetText.text);
 
         Main.Sington().GetUserData().money += number;
         if (cashAnimText != null)
@@ -236,7 +236,7 @@ public class RewardResponses : MonoBehaviour
 
                     if (TargetTotalText != null)
                     {
-                        var totalNumber = int.Parse(TargetTotalText.text.ToString());
+                        var totalNumber = int.Parse(TargetTotalText.text);
                         StartCoroutine(DoAnim(TargetTotalText, totalNumber, (int)(totalNumber + number * pesent), 1f, () =>
                         {
                             GetComponent<WatchAdGetReward>().watchAdButton.gameObject.SetActive(false);
