@@ -369,9 +369,7 @@ public class Cover : SDKComponent
     public void MissionSelected()
     {
         this.selectedType = ModeType.Mission;
-        // The numbers saved here match the ModeType values: Mission is 0, FreeRun is 1 and Career
-        // is 2.
-        PlayerPrefs.SetInt(lastChooseModeTye, 0);
+        PlayerPrefs.SetInt(lastChooseModeTye, (int)ModeType.Mission);
         this.FreshModeButtonState(this.missionButton);
         AnalyticsEvent.LogItemClickEvent("CAREER mode button");
     }
@@ -379,7 +377,7 @@ public class Cover : SDKComponent
     public void FreeRunSelected()
     {
         this.selectedType = ModeType.FreeRun;
-        PlayerPrefs.SetInt(lastChooseModeTye, 1);
+        PlayerPrefs.SetInt(lastChooseModeTye, (int)ModeType.FreeRun);
         this.FreshModeButtonState(this.freeRunButton);
 
         AnalyticsEvent.LogItemClickEvent("FreeRun mode button");
@@ -388,7 +386,7 @@ public class Cover : SDKComponent
     public void CareerSelected()
     {
         this.selectedType = ModeType.Career;
-        PlayerPrefs.SetInt(lastChooseModeTye, 2);
+        PlayerPrefs.SetInt(lastChooseModeTye, (int)ModeType.Career);
         this.FreshModeButtonState(this.careerButton);
 
         AnalyticsEvent.LogItemClickEvent("MISSION mode button");
